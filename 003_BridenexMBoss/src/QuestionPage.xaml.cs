@@ -1,0 +1,275 @@
+using Bridenex.MBoss.Core;
+using Bridenex.MBoss.V3;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MBData;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Bridenex.MBoss.V2;
+using System.CodeDom.Compiler;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+
+namespace Bridenex.MBoss
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class QuestionPage : TabbedPage
+    {
+        private OutPutText _totalData;
+        private List<Answer> _answers;
+        private List<QuestionMBText> _questionData;
+        private bool _isArtist;
+        public AppConstant.MusicSelection _musicSel;
+        private MBDataSourceItemExtended _currentGame;
+        private string _backgroundImage;
+        private string _appname;
+
+
+        public QuestionPage(MBDataSourceItemExtended  currentGame)
+        {
+            InitializeComponent();
+
+            if (Device.RuntimePlatform.Equals("iOS"))
+            {
+                NavigationPage.SetHasNavigationBar(this, false);
+
+            }
+
+
+            // Any title not listed falls back to the same settings as "Beyonce".
+            switch (currentGame.Title.Trim())
+            {
+                case "Beyonce":
+                    _musicSel = AppConstant.MusicSelection.BeyonceMusic;
+                    _appname = "plbeyonce";
+                    _backgroundImage = "bg3.jpg";
+                    break;
+                case "Rihanna":
+                    _musicSel = AppConstant.MusicSelection.RihannaText;
+                    _appname = "rihannakey";
+                    _backgroundImage = "bg3.jpg";
+                    break;
+                default:
+                    _musicSel = AppConstant.MusicSelection.BeyonceMusic;
+                    _appname = "plbeyonce";
+                    _backgroundImage = "bg3.jpg";
+                    break;
+            }
+
+
+
+            _currentGame = currentGame;
+            Process();
+
+        }
+
+        /// <summary>
+        /// Async void and started from the constructor, so the page can be shown before the
+        /// questions exist, with only the loading tab in place.
+        /// </summary>
+        private async void Process()
+        {
+            var dataManagement = new QuestionDisplayManagement();
+            byte nb = 0;
+            _isArtist = _currentGame.IsArtist;
+            string qType1 = AppResources.QuestionPageTypeOFQ1;
+            string qType2 = AppResources.QuestionPageTypeOFQ2;
+            string qType3 = AppResources.QuestionPageTypeOFQ3;
+
+            string q1 = AppResources.QuestionPageQuestionWord;
+
+            ActivityIndicator indicatorOr = new ActivityIndicator();
+            indicatorOr.Color = Color.Blue;
+
+            this.Children.Add(new ContentPage
+            {
+                Title = "Loading",
+                Content = indicatorOr,
+                BackgroundColor = Color.Black
+            });
+            indicatorOr.IsRunning = true;
+
+
+            _totalData = await QuestionDisplayManagement.TextQuestions(_appname, _isArtist, nb, q1, qType1, qType2, qType3);
+            indicatorOr.IsRunning = false;
+            // Removing the loading tab puts the question tabs at indices 0..n-1, so a tab's index
+            // matches its question's position in _questionData, which Completed relies on.
+            this.Children.RemoveAt(0);
+
+
+            _questionData = _totalData.TotalData;
+            _answers = _totalData.Answers;
+
+            Title = AppResources.QuestionPageQuestionWord;
+
+            QuestionPageBase qpb = new QuestionPageBase(this._questionData, _answers, AppResources.RulesWarning, AppResources.QuestionPageAlreadyAnswer, AppResources.QuestionPageGoodAnswer, AppResources.QuestionPageTheAnswerIs, AppResources.QuestionPageBadAnswer, _appname, "Bridenex.MBoss.Images.MBRnb.png", AppResources.FinalPageName, AppResources.FinalPageTop, AppResources.FinalPageGoodBooba, AppResources.FinalPageBadBooba, AppResources.FinalPageYourScore, AppResources.FinalAppBarHome, "bg1.jpg");
+            foreach (var question in _questionData)
+            {
+                Grid container = qpb.QuestionUI(question, qType3);
+
+
+                Button btn00, btn01, btn10, btn11;
+
+                if (Device.RuntimePlatform.Equals("iOS"))
+                {
+                    // QuestionUI puts the answer buttons in child 2 of the container: a
+                    // StackLayout on iOS, a Grid elsewhere. A different layout would make these
+                    // casts return null.
+                    var stackLayout = container.Children[2] as StackLayout;
+                    //Fetch the individual Button elements here from within stackLayout
+                    btn00 = stackLayout.Children[0] as Button;
+                    btn01 = stackLayout.Children[1] as Button;
+                    btn10 = stackLayout.Children[2] as Button;
+                    btn11 = stackLayout.Children[3] as Button;
+
+                }
+                else
+                {
+                    var gridAnswers = container.Children[2] as Grid;
+                    btn00 = gridAnswers.Children[0] as Button;
+                    btn01 = gridAnswers.Children[1] as Button;
+                    btn10 = gridAnswers.Children[2] as Button;
+                    btn11 = gridAnswers.Children[3] as Button;
+
+                }
+
+
+                // The buttons map in order to Lines[0..3], so every question needs at least four
+                // lines. Each handler captures the question of its own loop pass.
+                btn00.Clicked += (sender, e) => { Btn_Clicked(sender, e, question.Lines[0].SentenceId, question.QuestionId); };
+                btn01.Clicked += (sender, e) => { Btn_Clicked(sender, e, question.Lines[1].SentenceId, question.QuestionId); };
+                btn10.Clicked += (sender, e) => { Btn_Clicked(sender, e, question.Lines[2].SentenceId, question.QuestionId); };
+                btn11.Clicked += (sender, e) => { Btn_Clicked(sender, e, question.Lines[3].SentenceId, question.QuestionId); };
+
+                string title=null;
+
+                // Only Android and iOS get a tab for each question.
+                if (Device.RuntimePlatform.Equals("Android"))
+                {
+                    // Shown one-based, so QuestionId 0 gives the tab title "1".
+                    title = (question.QuestionId + 1).ToString();
+                    this.Children.Add(new ContentPage
+                    {
+                        Title = title,
+                        Content = container,
+                        BackgroundImage = _backgroundImage
+                    });
+                }
+                else if (Device.RuntimePlatform.Equals("iOS"))
+                {
+                    title = question.Name;
+                    this.Children.Add(new ContentPage
+                    {
+                        Title = title,
+                        Content = container,
+                        BackgroundColor = Color.White
+                    });
+                }
+
+
+             
+
+            }
+        }
+
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+
+        }
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            if (Device.RuntimePlatform.Equals("Android"))
+            {
+                // Clears the background image on every tab except the last.
+                for (int i = 0; i < Children.Count - 1; i++)
+                {
+                    ((ContentPage)Children[i]).BackgroundImage = null;
+                }
+
+            }
+
+        }
+
+
+        void Btn_Clicked(object sender, EventArgs e, string sentenceId, short questionId)
+        {
+
+
+            Button senderButton = sender as Button;
+
+            // Throws if no answer has this QuestionIndex.
+            var currentAnswer = _answers.First(x => x.QuestionIndex == questionId);
+            // Assumes questionId is also the question's position in _questionData.
+            var correctAnswer = _questionData[questionId].ID;
+
+
+            if (currentAnswer.IsAnswered)
+            {
+                DisplayAlert(AppResources.RulesWarning, AppResources.QuestionPageAlreadyAnswer, "Ok");
+                return;
+            }
+
+            // Set before the alert, so a second tap on the same question only shows the warning.
+            currentAnswer.IsAnswered = true; 
+            currentAnswer.IsCorrectAnswer = correctAnswer.Equals(sentenceId);
+
+            if (currentAnswer.IsCorrectAnswer)
+            {
+                senderButton.BackgroundColor = Color.FromRgb(0, 213, 33);
+                // Completed runs only after the alert is dismissed, and on the UI context because
+                // it changes CurrentPage and navigates.
+                DisplayAlert(AppResources.QuestionPageGoodAnswer, "", "Ok")
+                               .ContinueWith((t) => Completed(), TaskScheduler.FromCurrentSynchronizationContext());
+            }
+
+            else
+            {
+                senderButton.BackgroundColor = Color.FromRgb(255, 69, 56);
+                string correctionMessage = AppResources.QuestionPageTheAnswerIs + " " + currentAnswer.SongName;
+
+                DisplayAlert(AppResources.QuestionPageBadAnswer, correctionMessage, "Ok")
+                                 .ContinueWith((t) => Completed(), TaskScheduler.FromCurrentSynchronizationContext());
+
+
+            }
+
+
+        }
+
+
+        async void Completed()
+        {
+            var questions = this._questionData;
+            var currentIndex = Children.IndexOf(CurrentPage);
+
+
+            // On the last tab the page stays where it is, but the final page can still open below.
+            if (currentIndex + 1 < questions.Count)
+            {
+                CurrentPage = Children[currentIndex + 1];
+            }
+
+
+            // Questions can be answered in any tab order, so the answered count decides the end,
+            // not the tab position.
+            var numberAnswers = _answers.Count(x => x.IsAnswered);
+            var numberQuestions = questions.Count();
+            if (numberAnswers == numberQuestions)
+            {
+                await Navigation.PushAsync(new FinalPageText(_answers, _appname, "Bridenex.MBoss.Images.MBRnb.png", AppResources.FinalPageName, AppResources.FinalPageTop, AppResources.FinalPageGoodBooba, AppResources.FinalPageBadBooba, AppResources.FinalPageYourScore, AppResources.FinalAppBarHome, "bg1.jpg"));
+            }
+
+        }
+
+
+    }
+
+
+
+
+
+}
