@@ -8,7 +8,6 @@ using Microsoft.AppCenter.Crashes;
 
 namespace Bridenex.MBoss
 {
-    [XamlFilePath("View\\App.xaml")]
     public partial class App : Application
     {
         public App()

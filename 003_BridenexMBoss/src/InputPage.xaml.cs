@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 namespace Bridenex.MBoss
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("View\\InputPage.xaml")]
     public partial class InputPage : ContentPage
     {
         public InputPage()

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Bridenex.MBoss.Resx;
 using Bridenex.MBoss.V3;
 using Bridenex.MBoss.V2;
 using Xamarin.Forms;

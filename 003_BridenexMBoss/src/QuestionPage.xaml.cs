@@ -3,7 +3,6 @@ using Bridenex.MBoss.V3;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MBData;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Bridenex.MBoss.V2;

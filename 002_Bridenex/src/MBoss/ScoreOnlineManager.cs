@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MBCommon;
 using Microsoft.WindowsAzure.MobileServices;
 using System.Threading.Tasks;
 using Xamarin.Forms;
@@ -10,7 +9,6 @@ using Plugin.Connectivity.Abstractions;
 using Bridenex;
 using Bridenex.MBoss;
 using Microsoft.AppCenter.Crashes;
-using MBCommon.Database.TableClasses;
 
 namespace Bridenex.MBoss
 {

@@ -14,14 +14,9 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using System.Xml.Serialization;
 
-using MBCommon.Entities.V2;
 
-using Bridenex.MBoss.V2.Persistence;
-using Bridenex.MBoss.V2.Persistence.Factory;
-using Bridenex.MBoss.V2.Persistence.OnlineManagement;
 
 using Plugin.Connectivity;
-using Bridenex.MBoss.Core.Manager;
 using Microsoft.WindowsAzure.MobileServices;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
@@ -178,7 +173,7 @@ namespace Bridenex.MBoss.Core
         {
             // The result is not awaited; the pop on the shared navigation and the one in
             // OnBackButtonPressed both run.
-            App.CurrentNav.PopAsync(false).ConfigureAwait(false);
+            Application.Current.MainPage.Navigation.PopAsync(false).ConfigureAwait(false);
             OnBackButtonPressed();
         }
         protected override bool OnBackButtonPressed()
