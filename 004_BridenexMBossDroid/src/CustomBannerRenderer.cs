@@ -4,7 +4,7 @@ using Bridenex.MBoss.Droid;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
-[assembly: ExportRenderer(typeof(BannerContainer), typeof(CustomBannerRenderer))]
+[assembly: ExportRenderer(typeof(AdBanner), typeof(CustomBannerRenderer))]
 namespace Bridenex.MBoss.Droid
 {
     public class CustomBannerRenderer : ViewRenderer

@@ -1,20 +1,13 @@
 using System;
 using Android.App;
-using Android.Content;
-using Android.Content.PM;
-using Android.Gms.Common;
-using Android.OS;
-using Android.Widget;
-using Android.Text;
-using Android.Util;
-using Plugin.InAppBilling.Abstractions;
 using System.Threading.Tasks;
 using Xamarin.InAppBilling;
 using Xamarin.Forms;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Plugin.InAppBilling;
+
+[assembly: Dependency(typeof(Bridenex.MBoss.Droid.IAPService))]
 
 namespace Bridenex.MBoss.Droid
 {
