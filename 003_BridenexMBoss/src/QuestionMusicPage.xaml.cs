@@ -231,7 +231,7 @@ namespace Bridenex.MBoss
             {
                 for (int i = 0; i < Children.Count -1; i++)
                 {
-                    var content = (ContentPage)Children[0];
+                    var content = (ContentPage)Children[i];
                     content.BackgroundImage = null;
                 }
               
@@ -385,8 +385,16 @@ namespace Bridenex.MBoss
                 //Doing the short way not using the  helper mechanism
                 if (Device.RuntimePlatform.Equals("Android"))
                 {
-                    DependencyService.Get<IIAPService>().Purchase(appBuyKey);
-                    Application.Current.Properties[appBuyKey] = "True";
+                    try
+                    {
+                        await DependencyService.Get<IIAPService>().Purchase(appBuyKey);
+                        Application.Current.Properties[appBuyKey] = "True";
+                    }
+                    catch (Exception ex)
+                    {
+                        Application.Current.Properties[appBuyKey] = "False";
+                        Microsoft.AppCenter.Crashes.Crashes.TrackError(ex);
+                    }
                 }
                 else if (Device.RuntimePlatform.Equals("iOS"))
                 {

@@ -133,7 +133,6 @@ namespace Xamarin.Forms.Platform.Android
     public static class Screen
     {
         static readonly ConditionalWeakTable<Element, IVisualElementRenderer> Renderers = new ConditionalWeakTable<Element, IVisualElementRenderer>();
-        static Page s_front;
 
         public static Application Application { get; private set; }
 
@@ -141,26 +140,38 @@ namespace Xamarin.Forms.Platform.Android
 
         public static List<Uri> OpenedUris { get; } = new List<Uri>();
 
-        /// <summary>The page in front: the top of the navigation stack, or the MainPage.</summary>
-        public static Page Front
+        /// <summary>The page drawn in front: the top of the navigation stack, or the MainPage.</summary>
+        public static Page Front { get; private set; }
+
+        static Page Top()
         {
-            get
-            {
-                var page = Application?.MainPage;
-                while (page is NavigationPage navigation && navigation.CurrentPage != null)
-                    page = navigation.CurrentPage;
-                return page;
-            }
+            var page = Application?.MainPage;
+            while (page is NavigationPage navigation && navigation.CurrentPage != null)
+                page = navigation.CurrentPage;
+            return page;
         }
 
         internal static void Load(Application application)
         {
             Application = application;
             Alerts.Clear();
-            s_front = null;
+            Front = null;
             var looper = Looper.MainLooper;
+            if (application.MainPage is NavigationPage navigation)
+            {
+                navigation.PushRequested += (sender, e) => e.Task = Transaction(looper);
+                navigation.PopRequested += (sender, e) => e.Task = Transaction(looper);
+            }
             looper.Idle += Draw;
             looper.Post(application.SendStart);
+        }
+
+        /// <summary>A page change on the screen ends on the looper's next turn.</summary>
+        static Task<bool> Transaction(Looper looper)
+        {
+            var done = new TaskCompletionSource<bool>();
+            looper.Post(() => done.SetResult(true));
+            return done.Task;
         }
 
         /// <summary>A finger on the button or toolbar item with this text.</summary>
@@ -278,13 +289,13 @@ namespace Xamarin.Forms.Platform.Android
 
         static void Draw()
         {
-            var front = Front;
+            var front = Top();
             if (front == null)
                 return;
-            if (front != s_front)
+            if (front != Front)
             {
-                s_front?.SendDisappearing();
-                s_front = front;
+                Front?.SendDisappearing();
+                Front = front;
                 front.SendAppearing();
             }
             Application.MainPage.IsPlatformEnabled = true;
@@ -370,7 +381,7 @@ namespace Xamarin.Forms.Platform.Android
 
         public IIsolatedStorageFile GetUserStoreForApplication()
         {
-            throw new NotSupportedException("No isolated storage on the phone stand-in");
+            return new PhoneStorage();
         }
 
         public void OpenUriAction(Uri uri)
@@ -414,16 +425,53 @@ namespace Xamarin.Forms.Platform.Android
         }
     }
 
-    /// <summary>The phone's storage for Application.Properties: a file in PHONE_STORAGE's folder.</summary>
-    class PhoneStorage : IDeserializer
+    /// <summary>The phone's storage, the folder of the setting PHONE_STORAGE: Application.Properties
+    /// in a file, and the app's own files.</summary>
+    class PhoneStorage : IDeserializer, IIsolatedStorageFile
     {
-        static string PropertiesFile()
+        static string Folder(string path)
         {
             var folder = Environment.GetEnvironmentVariable("PHONE_STORAGE");
             if (string.IsNullOrEmpty(folder))
                 folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".mboss-phone");
             Directory.CreateDirectory(folder);
-            return Path.Combine(folder, "properties.json");
+            return Path.Combine(folder, path);
+        }
+
+        static string PropertiesFile()
+        {
+            return Folder("properties.json");
+        }
+
+        public Task CreateDirectoryAsync(string path)
+        {
+            Directory.CreateDirectory(Folder(path));
+            return Task.CompletedTask;
+        }
+
+        public Task<bool> GetDirectoryExistsAsync(string path)
+        {
+            return Task.FromResult(Directory.Exists(Folder(path)));
+        }
+
+        public Task<bool> GetFileExistsAsync(string path)
+        {
+            return Task.FromResult(File.Exists(Folder(path)));
+        }
+
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path)
+        {
+            return Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Folder(path))));
+        }
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access)
+        {
+            return OpenFileAsync(path, mode, access, FileShare.Read);
+        }
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share)
+        {
+            return Task.FromResult<Stream>(new FileStream(Folder(path), mode, access, share));
         }
 
         public Task<IDictionary<string, object>> DeserializePropertiesAsync()

@@ -20,10 +20,11 @@ namespace Bridenex.MBoss
                 //Getting the Web Response.
                 var response = request.GetResponse() as HttpWebResponse;
                 //Returns TRUE if the Status code == 200
+                var isOk = response.StatusCode == HttpStatusCode.OK;
                 response.Close();
-                // StatusCode is still readable after Close. Any non-200 status that does not throw
-                // returns false.
-                return (response.StatusCode == HttpStatusCode.OK);
+                // StatusCode is read before Close, which disposes the response. Any non-200 status
+                // that does not throw returns false.
+                return isOk;
             }
             catch (Exception)
             {
