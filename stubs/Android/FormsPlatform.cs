@@ -229,10 +229,10 @@ namespace Xamarin.Forms.Platform.Android
             });
         }
 
-        /// <summary>The device's back button.</summary>
-        public static void Back()
+        /// <summary>The device's back button; false when the app did not handle it and closes.</summary>
+        public static bool Back()
         {
-            Touch(() => Application.MainPage.SendBackButtonPressed());
+            return Looper.MainLooper.Run(() => Application.MainPage.SendBackButtonPressed());
         }
 
         /// <summary>Answers the first alert with its accept (true) or cancel (false) button.</summary>
@@ -273,18 +273,23 @@ namespace Xamarin.Forms.Platform.Android
             if (element is VisualElement visual && !visual.IsVisible)
                 yield break;
             yield return element;
+            foreach (var child in Children(element))
+                foreach (var shown in Shown(child))
+                    yield return shown;
+        }
+
+        public static List<Element> Children(Element element)
+        {
             IEnumerable<Element> children;
             if (element is TabbedPage tabbed)
-                children = tabbed.CurrentPage == null ? new Element[0] : new Element[] { tabbed.CurrentPage };
+                children = new Element[] { tabbed.CurrentPage };
             else if (element is ListView list)
                 children = Enumerable.Range(0, list.TemplatedItems.Count).Select(i => list.TemplatedItems[i]);
             else if (element is ViewCell cell)
                 children = new Element[] { cell.View };
             else
                 children = element.LogicalChildren;
-            foreach (var child in children.Where(c => c != null).ToList())
-                foreach (var shown in Shown(child))
-                    yield return shown;
+            return children.Where(c => c != null).ToList();
         }
 
         static void Draw()
