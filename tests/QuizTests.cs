@@ -80,6 +80,7 @@ namespace Bridenex.Tests
             Assert.Equal(new[] { "Bob your score 7/10", "Good job, you know your classics!" }, app.Labels().Take(2));
             app.WaitFor(() => (int)_backend.Scores().Single(s => (string)s["UserGuid"] == guid)["ScoreValue"] == 16);
             Assert.Equal("16", app.Properties["Score"]);
+            Assert.Empty(Android.OS.Looper.MainLooper.Errors);
         }
 
         [Fact]
@@ -120,10 +121,11 @@ namespace Bridenex.Tests
             app.WaitFor(() => MediaPlayer.Playing == _backend.Server.Address + "preview/" + first.ID + ".wav");
             Screen.TapImage(2);
             app.WaitFor(() => MediaPlayer.Playing == null);
+            Assert.Empty(Android.OS.Looper.MainLooper.Errors);
         }
 
         [Fact]
-        public void SongWithNoTrackIsNotAvailable()
+        public void SongWithNoTrackIsNotAvailableAndOfflineWarns()
         {
             var app = LaunchTests.Menu();
             var answers = new List<Answer> { new Answer { ID = "1", DisplayArtist = "Nobody", SongName = "Nothing" } };
@@ -132,8 +134,12 @@ namespace Bridenex.Tests
             app.WaitForPage<FinalPageMusic>();
 
             Screen.TapImage(1);
-
             Assert.Equal("No preview is available for Nobody Nothing", app.Alert().Message);
+            Screen.Answer(true);
+
+            Plugin.Connectivity.CrossConnectivity.Current.IsConnected = false;
+            Screen.TapImage(1);
+            Assert.Equal(("Warning", "No internet connection"), (app.Alert().Title, app.Alert().Message));
         }
 
         [Fact]
