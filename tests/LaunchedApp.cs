@@ -36,15 +36,13 @@ namespace Bridenex.Tests
 
         public Page Front => Run(() => Screen.Front);
 
-        public void WaitForPage<T>() where T : Page => WaitFor(() => Screen.Front is T && Screen.Visible<VisualElement>().Any());
+        public void WaitForPage<T>() where T : Page => WaitFor(() => Screen.Front is T);
 
         public List<string> Labels() => Run(() => Screen.Visible<Label>().Select(l => l.Text).ToList());
 
         public List<string> Buttons() => Run(() => Screen.Visible<Button>().Select(b => b.Text).ToList());
 
-        public List<string> Toolbar() => Run(() => Screen.Front.ToolbarItems.Select(t => t.Text).ToList());
-
-        /// <summary>Waits for an alert and returns its title and message.</summary>
+        /// <summary>Waits for an alert and returns its title, message and buttons.</summary>
         public (string Title, string Message, string Accept, string Cancel) Alert()
         {
             WaitFor(() => Screen.Alerts.Count > 0);

@@ -62,11 +62,6 @@ namespace Xamarin.Forms.Platform.Android
 
         public static int ToolbarResource { get; set; }
 
-        protected override void OnCreate(Bundle savedInstanceState)
-        {
-            base.OnCreate(savedInstanceState);
-        }
-
         /// <summary>Shows the app's MainPage, then sends OnStart, as Android does.</summary>
         protected void LoadApplication(Application application)
         {
@@ -248,7 +243,12 @@ namespace Xamarin.Forms.Platform.Android
 
         public static IEnumerable<Image> TappableImages()
         {
-            return Visible<Image>().Where(i => i.GestureRecognizers.OfType<TapGestureRecognizer>().Any());
+            return Visible<Image>().Where(IsTappable);
+        }
+
+        public static bool IsTappable(Image image)
+        {
+            return image.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
         }
 
         public static IEnumerable<T> Visible<T>() where T : VisualElement
@@ -307,14 +307,10 @@ namespace Xamarin.Forms.Platform.Android
             foreach (var visual in Shown(front).OfType<VisualElement>().ToList())
             {
                 visual.IsPlatformEnabled = true;
-                if (RendererOf(visual) == null && Registrar.Registered.GetHandlerType(visual.GetType()) != null)
+                if (RendererOf(visual) == null && Registrar.Registered.GetHandlerForObject<IVisualElementRenderer>(visual) is IVisualElementRenderer renderer)
                 {
-                    var renderer = Registrar.Registered.GetHandlerForObject<IVisualElementRenderer>(visual);
-                    if (renderer != null)
-                    {
-                        Renderers.Add(visual, renderer);
-                        renderer.SetElement(visual);
-                    }
+                    Renderers.Add(visual, renderer);
+                    renderer.SetElement(visual);
                 }
             }
         }

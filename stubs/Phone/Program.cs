@@ -147,7 +147,7 @@ namespace Phone
                 case Entry entry: return "entry: " + entry.Text + "_";
                 case Button button: return "[" + button.Text + "]";
                 case ActivityIndicator indicator: return indicator.IsRunning ? "(loading...)" : null;
-                case Image image when image.GestureRecognizers.OfType<TapGestureRecognizer>().Any(): return "(image " + ++images + ")";
+                case Image image when Screen.IsTappable(image): return "(image " + ++images + ")";
                 default:
                     return (Screen.RendererOf(element)?.NativeView as AdView)?.Request != null ? "(banner: ad requested, no ad shown)" : null;
             }
