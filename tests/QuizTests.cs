@@ -121,6 +121,8 @@ namespace Bridenex.Tests
             app.WaitFor(() => MediaPlayer.Playing == _backend.Server.Address + "preview/" + first.ID + ".wav");
             Screen.TapImage(2);
             app.WaitFor(() => MediaPlayer.Playing == null);
+            Screen.Tap("Home");
+            app.WaitForPage<MBMenu>();
             Assert.Empty(Android.OS.Looper.MainLooper.Errors);
         }
 

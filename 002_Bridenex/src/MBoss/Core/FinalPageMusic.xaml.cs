@@ -234,13 +234,13 @@ namespace Bridenex.MBoss.Core
         }
 
         /// <summary>
-        /// This leaves the page without stopping playback, unlike the hardware back button handler
-        /// below.
+        /// Pops this page, then calls the back button handler below, which stops playback and pops
+        /// the question page too, so Home lands on the menu.
         /// </summary>
         void OnHomeClicked(object sender, EventArgs args)
         {
             Navigation.PopAsync(false).ConfigureAwait(false);
-            base.OnBackButtonPressed();
+            OnBackButtonPressed();
         }
 
         protected override bool OnBackButtonPressed()
