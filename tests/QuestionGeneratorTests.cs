@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using mbossService.DataObjects;
 using Xunit;
@@ -31,6 +30,7 @@ namespace Bridenex.Tests
         [Theory]
         [InlineData(0, 10)]
         [InlineData(1, 15)]
+        [InlineData(3, 19)]
         [InlineData(4, 3)]
         [InlineData(9, 10)]
         public void MusicRoundHasTheLevelsCountAndFourDistinctSongsHoldingTheAnswer(byte level, int count)
@@ -47,19 +47,23 @@ namespace Bridenex.Tests
             }
         }
 
-        [Theory]
-        [InlineData(2)]
-        [InlineData(3)]
-        public void MusicLevelAskingMoreSongsThanThePoolHoldsFails(byte level)
-        {
-            Assert.Throws<ArgumentOutOfRangeException>(() => new QuestionManagementMusic("mbossrnb", level, false).QuestionDisplay(true));
-        }
-
         [Fact]
-        public void NonArtistModeOnAOneArtistPoolCannotFindOtherAnswers()
+        public void NonArtistModeOnAOneArtistPoolAsksForTheSongAmongFourSongs()
         {
-            Assert.Throws<ArgumentOutOfRangeException>(() => new QuestionManagementText("plbeyonce", 0, false).QuestionDisplay(false));
-            Assert.Throws<ArgumentOutOfRangeException>(() => new QuestionManagementMusic("mbossrnb", 0, false).QuestionDisplay(false));
+            foreach (var question in new QuestionManagementText("plbeyonce", 0, false).QuestionDisplay(false))
+            {
+                Assert.Equal(0, question.TypeOfQuestion);
+                Assert.Equal(4, question.Lines.Select(l => l.SongName).Distinct().Count());
+                Assert.Contains(question.Lines, l => l.SentenceId == question.ID);
+            }
+            var round = new QuestionManagementMusic("mbossrnb", 0, false).QuestionDisplay(false);
+            Assert.Equal(10, round.Count);
+            foreach (var question in round)
+            {
+                Assert.Equal(0, question.TypeOfQuestion);
+                Assert.Equal(4, question.Lines.Select(l => l.SongId).Distinct().Count());
+                Assert.Contains(question.Lines, l => l.SongId == question.ID);
+            }
         }
     }
 }

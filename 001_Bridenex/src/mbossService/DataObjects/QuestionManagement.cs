@@ -83,6 +83,9 @@ namespace mbossService.DataObjects
         /// </summary>
         public List<QuestionMBMusic> QuestionDisplay(bool isArtist)
         {
+            // A pool of fewer than four artists has no three decoys by other artists, so without
+            // isArtist its decoys are kept apart by song and every question asks for the song.
+            var songOnly = !isArtist && TotalQuestion.Select(x => x.ArtistName).Distinct().Count() < 4;
             var resultGlobal = new List<QuestionMBMusic>();
             QuestionMBMusic question;
             short questionId = 0;
@@ -102,7 +105,7 @@ namespace mbossService.DataObjects
                 // The right answer goes first and is shuffled together with the decoys. Capacity 4
                 // means the answer plus three decoys.
                 var fillerQuestions = new List<Songline>(4) { item };
-                var otherItem = OtherQuestions(item, isArtist);
+                var otherItem = OtherQuestions(item, isArtist || songOnly);
                 fillerQuestions.AddRange(otherItem);
                 var randomFillerQuestion = new List<Songline>();
                 // Draws without replacement: each pass takes a random remaining entry and removes
@@ -125,17 +128,16 @@ namespace mbossService.DataObjects
             }
             foreach (var item in resultGlobal)
             {
-                // The upper bound is exclusive, so the type is always 0 or 1.
+                // The upper bound is exclusive, so the type is always 0 or 1; 0 asks for the song.
                 int typeOfQuestionRnd = _rnd.Next(0, 2);
-                item.TypeOfQuestion = (byte)typeOfQuestionRnd;
+                item.TypeOfQuestion = songOnly ? (byte)0 : (byte)typeOfQuestionRnd;
             }
             return resultGlobal;
         }
 
         /// <summary>
-        /// Picks maxQuestion distinct songs at random. Each pick is removed from the copy, so
-        /// TotalQuestion must hold at least maxQuestion entries; once the copy is empty, indexing
-        /// it throws.
+        /// Picks maxQuestion distinct songs at random. Each pick is removed from the copy, so a
+        /// level asking for more songs than TotalQuestion holds gets all of them.
         /// </summary>
         private List<Songline> SelectQuestions(out List<int> songIndexes)
         {
@@ -166,6 +168,7 @@ namespace mbossService.DataObjects
                     maxQuestion = 10;
                     break;
             }
+            maxQuestion = Math.Min(maxQuestion, TotalQuestion.Count);
             for (byte i = 0; i < maxQuestion; i++)
             {
                 var indexSelectedItem = _rnd.Next(0, copyList.Count);

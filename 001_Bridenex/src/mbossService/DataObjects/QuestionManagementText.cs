@@ -128,8 +128,7 @@ namespace mbossService.DataObjects
                      new MbText(){Game ="plbooba",ArtistName ="Booba",SongName ="Civilisé",SentenceId ="b2o-00046",
                      SentenceText ="Chaque fois ça pète je reconstruis.",DisplayName = "Lunatic"},
                      new MbText(){Game ="plbooba",ArtistName ="Booba",SongName ="Civilisé",SentenceId ="b2o-00047",
-                     SentenceText ="Je voulais être seul mais trop tard j'étais déjà né." +
-                     "\tLunatic"},
+                     SentenceText ="Je voulais être seul mais trop tard j'étais déjà né.",DisplayName = "Lunatic"},
 
                     new MbText(){Game = "plbooba",ArtistName = "Booba",SongName = "Temps Mort", SentenceId = "b2o-00048",
                         SentenceText = "Une putain d’époque mon pote, ici il faut des putains de dorseaux, un putain de morceau et tous les blocs ont leurs Glocks.", DisplayName = "Booba" },
@@ -216,6 +215,10 @@ namespace mbossService.DataObjects
         /// </summary>
         public List<QuestionMBText> QuestionDisplay(bool isArtist)
         {
+            // A pool of fewer than four artists has no three distractors by other artists, so
+            // without isArtist its distractors are kept apart by song and every question asks for
+            // the song.
+            var songOnly = !isArtist && TotalQuestion.Select(x => x.ArtistName).Distinct().Count() < 4;
             List<QuestionMBText> questionDisplay = new List<QuestionMBText>();
             QuestionMBText question;
             // Short is enough for the question counter, since a round has at most 20 questions.
@@ -242,7 +245,7 @@ namespace mbossService.DataObjects
                 var lstTemp = new List<Textline>();
                 // Returns exactly three lines, or throws if too few distinct candidates remain
                 // after filtering.
-                lstTemp = OtherQuestions(item, isArtist);
+                lstTemp = OtherQuestions(item, isArtist || songOnly);
                 otherTitles.AddRange(lstTemp);
                 var lstQuestions = new List<Textline>();
                 // Random draw without replacement, so the correct line ends up at a random
@@ -268,9 +271,10 @@ namespace mbossService.DataObjects
             // random calls for the types apart from the ones used for shuffling.
             foreach (var questionItem in questionDisplay)
             {
-                // Next(0, 2) yields only 0 or 1, so TypeOfQuestion is always one of two values.
+                // Next(0, 2) yields only 0 or 1, so TypeOfQuestion is always one of two values; 0
+                // asks for the song.
                 int typeQuest = _rnd.Next(0, 2);
-                questionItem.TypeOfQuestion = (byte)typeQuest;
+                questionItem.TypeOfQuestion = songOnly ? (byte)0 : (byte)typeQuest;
             }
             return questionDisplay;
         }

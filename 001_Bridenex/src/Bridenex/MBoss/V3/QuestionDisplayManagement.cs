@@ -28,9 +28,9 @@ namespace Bridenex.MBoss.V3
                 {"isArtist", isArtist.ToString()}
             };
 
-            // Each call creates its own client and disposes it at the end, but only when no other
-            // exception escapes first.
-            MobileServiceClient client = new MobileServiceClient("https://quizbackend.example");
+            // Each call creates its own client and disposes it when the method ends, also when an
+            // exception escapes.
+            using MobileServiceClient client = new MobileServiceClient("https://quizbackend.example");
             try
             {
                 // On a MobileServiceInvalidOperationException, TotalData keeps the empty list set
@@ -110,8 +110,6 @@ namespace Bridenex.MBoss.V3
                 output.Answers.Add(ansMB);
             }
 
-            client.Dispose();
-
             return output;
         }
 
@@ -133,7 +131,7 @@ namespace Bridenex.MBoss.V3
                 {"isArtist", isArtist.ToString()}
             };
 
-            MobileServiceClient client = new MobileServiceClient("https://quizbackend.example");
+            using MobileServiceClient client = new MobileServiceClient("https://quizbackend.example");
             try
             {
                 // An invalid-operation failure leaves TotalData empty, so both Answers and
@@ -211,8 +209,6 @@ namespace Bridenex.MBoss.V3
                 ansMB.SongImageUri = questionMB.ImageUrl;
               output.Answers.Add(ansMB);
             }
-
-            client.Dispose();
 
             return output;
         }
