@@ -63,6 +63,7 @@ namespace Bridenex.Tests
             Screen.Tap("Rules");
             app.WaitForPage<RulesPage>();
             Assert.Contains(app.Labels(), l => l.Contains("Each tab holds one question with four answers.\n"));
+            Assert.Contains(app.Labels(), l => l.StartsWith("More games are coming in the next release.\n"));
             Screen.Back();
             app.WaitForPage<MBMenu>();
 

@@ -80,6 +80,8 @@ namespace Bridenex.Tests
             Assert.Equal(new[] { "Bob your score 7/10", "Good job, you know your classics!" }, app.Labels().Take(2));
             app.WaitFor(() => (int)_backend.Scores().Single(s => (string)s["UserGuid"] == guid)["ScoreValue"] == 16);
             Assert.Equal("16", app.Properties["Score"]);
+            Assert.Equal(20, Convert.ToInt32(app.Properties["TotalQuestion"]));
+            Assert.Equal(20, (int)_backend.Scores().Single(s => (string)s["UserGuid"] == guid)["TotalQuestion"]);
             Assert.Empty(Android.OS.Looper.MainLooper.Errors);
         }
 
@@ -89,6 +91,7 @@ namespace Bridenex.Tests
             var app = LaunchTests.Menu();
             var guid = (string)app.Properties["UserGuid"];
 
+            app.Run(() => Application.Current.Properties["TotalQuestion"] = 5);
             var quiz = Start<QuestionMusicPage>(app, 1, music: null);
             Assert.Equal(Enumerable.Range(1, 10).Select(i => i.ToString()), app.Run(() => quiz.Children.Select(c => c.Title).ToList()));
             Assert.Equal(4, app.Buttons().Count);
@@ -114,7 +117,7 @@ namespace Bridenex.Tests
             app.WaitForPage<FinalPageMusic>();
             Assert.Equal(new[] { "Bob your score 1/10", "Keep practising, you will get there!" }, app.Labels().Take(2));
             Assert.All(app.Run(() => quiz.Children.Take(9).Select(c => c.BackgroundImage).ToList()), Assert.Null);
-            app.WaitFor(() => _backend.Scores().Any(s => (string)s["UserGuid"] == guid && (int)s["ScoreValue"] == 1));
+            app.WaitFor(() => _backend.Scores().Any(s => (string)s["UserGuid"] == guid && (int)s["ScoreValue"] == 1 && (int)s["TotalQuestion"] == 15));
 
             var first = app.Run(() => (Answer)Screen.TappableImages().First().BindingContext);
             Screen.TapImage(1);

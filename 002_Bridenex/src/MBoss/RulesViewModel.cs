@@ -28,6 +28,8 @@ namespace Bridenex.MBoss
             sb_Thanks.AppendLine("Spanish   : Lucas Martin ");
             sb_Thanks.AppendLine("Dutch     : Jan Peeters ");
             sb_Thanks.AppendLine("Italian   : Giulia ");
+
+            TxtThanksText = sb_Thanks.ToString();
         }
     }
 }

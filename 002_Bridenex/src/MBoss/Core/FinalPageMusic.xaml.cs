@@ -128,9 +128,9 @@ namespace Bridenex.MBoss.Core
         }
 
         /// <summary>
-        /// Adds this round's score to the stored running "Score" and persists it before trying the
-        /// online update. The online service receives the accumulated score, not just this round's
-        /// score.
+        /// Adds this round's score and total to the stored running "Score" and "TotalQuestion" and
+        /// persists them before trying the online update. The online service receives the
+        /// accumulated score and total, not just this round's.
         /// </summary>
         async void SaveScoreToDb()
         {
@@ -157,8 +157,8 @@ namespace Bridenex.MBoss.Core
             else
             {
                 int totalQuestion = int.Parse(Application.Current.Properties["TotalQuestion"].ToString());
-                // "TotalQuestion" is overwritten with this round's total, unlike "Score", which
-                // accumulates. The parsed value is not used.
+                // "TotalQuestion" accumulates like "Score", so the running score never exceeds it.
+                _total += totalQuestion;
                 Application.Current.Properties["TotalQuestion"] = _total;
             }
 
@@ -190,13 +190,6 @@ namespace Bridenex.MBoss.Core
                 catch (MobileServiceInvalidOperationException e)
                 {
                     exception = e;
-
-                    Dictionary<string, string> properties = new Dictionary<string, string>
-                        {
-                        { "sql", "Error" },
-                        };
-
-                    Microsoft.AppCenter.Crashes.Crashes.TrackError(e, properties);
                 }
                 catch (Exception ex)
                 {
@@ -208,8 +201,7 @@ namespace Bridenex.MBoss.Core
                     Microsoft.AppCenter.Crashes.Crashes.TrackError(ex, properties);
                 }
 
-                // The error was already reported in its catch block above, so a service failure
-                // ends up reported twice.
+                // A service failure is reported once, here.
                 if (exception != null)
                 {
                     Dictionary<string, string> properties = new Dictionary<string, string>

@@ -112,13 +112,13 @@ namespace Bridenex.MBoss.Core
             }
             Application.Current.Properties["Score"] = scoreToSave.ToString();
            
-            // TotalQuestion is overwritten with this quiz's count, not summed, so it holds only
-            // the last quiz's total while Score is cumulative.
+            // TotalQuestion is summed like Score, so the running score never exceeds it.
             if (!Application.Current.Properties.ContainsKey("TotalQuestion"))
             { Application.Current.Properties["TotalQuestion"] = _total;}
             else
             {
                 var currentTotal = int.Parse(Application.Current.Properties["TotalQuestion"].ToString());
+                _total += currentTotal;
                 Application.Current.Properties["TotalQuestion"] = _total;
             }
             // Properties live in memory until this call writes them, so without it the running
@@ -139,18 +139,14 @@ namespace Bridenex.MBoss.Core
                     else if (Device.RuntimePlatform.Equals("iOS")) { currentPlatform = "IOS"; }
 
                     ScoreOnlineManager scoreOnlineManager = new ScoreOnlineManager();
-                    // The cumulative score is sent together with the total of the current quiz
-                    // only.
+                    // The cumulative score is sent together with the cumulative total.
                     await scoreOnlineManager.UpdateOnlineData(scoreToSave, _total, currentPlatform, _appId);
 
                 }
                 catch (MobileServiceInvalidOperationException e)
                 {
-                    // A service failure is tracked here and again below through the saved
-                    // exception, so it is reported twice.
+                    // A service failure is tracked once, below, through the saved exception.
                     exception = e;
-                    var properties = new Dictionary<string, string> { { "FinalPageText", "Azure" } };
-                    Crashes.TrackError(e, properties);
                 }
                 catch (Exception e)
                 {

@@ -45,7 +45,7 @@ namespace Bridenex.MBoss.Core
             strListThank.AppendLine("Dutch     : Pieter Claes ");
             strListThank.AppendLine("Italian   : Giulia ");
 
-            TxtNextRelease.Text = strListThank.ToString();
+            TxtNextRelease.Text += strListThank.ToString();
         }
     }
 }
