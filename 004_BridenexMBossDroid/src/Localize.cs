@@ -12,7 +12,16 @@ namespace Bridenex.MBoss.Droid
         {
             var androidLocale = Locale.Default;
             var netLanguage = androidLocale.ToString().Replace("_", "-");
-            return new CultureInfo(netLanguage);
+            try
+            {
+                return new CultureInfo(netLanguage);
+            }
+            catch (CultureNotFoundException)
+            {
+                // A locale with no .NET culture, such as an old language code or a script suffix,
+                // gets the neutral resources.
+                return CultureInfo.InvariantCulture;
+            }
         }
     }
 }
