@@ -16,7 +16,7 @@ namespace Bridenex.MBoss
         /// names.
         /// </summary>
         public const string LogoImage = "Bridenex.MBoss.Images.MBRnb.png";
-        public const string ImageStartPageBackgroung = "bg2.jpg";
+        public const string ImageStartPageBackground = "bg2.jpg";
         public const string ImageFinalPageBackground = "bg1.jpg";
         public const string ImageTextPageBackground = "bg3.jpg";
         public const string ImageMusicPageBackground = "bg3.jpg";

@@ -167,7 +167,7 @@ namespace Bridenex.MBoss
                 AppResources.OtherPlMJJ));
         }
 
-        async void OnScore2Clicked(object sender, EventArgs args)
+        async void OnScoreClicked(object sender, EventArgs args)
         {
             Analytics.TrackEvent("Go to score page");
             await Navigation.PushAsync(new ScorePage("Bridenex.MBoss.Images.MBRnb.png","MBossRnB", AppResources.ScoreQuestionName, AppResources.ScorePlayerName, AppResources.ScoreTotal));

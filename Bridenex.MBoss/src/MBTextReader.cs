@@ -18,9 +18,9 @@ namespace Bridenex.MBoss
             // Returns null for an unknown name, and StreamReader then throws.
             var stream = assembly.GetManifestResourceStream(fullpath);
             string data = string.Empty;
-            using (StreamReader local_reader = new StreamReader(stream))
+            using (StreamReader reader = new StreamReader(stream))
             {
-                data = local_reader.ReadToEnd();
+                data = reader.ReadToEnd();
             }
             return data;
         }

@@ -122,13 +122,13 @@ namespace Bridenex.MBoss
                 limit = 4;
             }
 
-            ActivityIndicator indicatorOr = new ActivityIndicator();
-            indicatorOr.Color = Color.Blue;
-            Children.Add(new ContentPage { Title = "Loading", Content = indicatorOr, BackgroundColor = Color.Black });
-            indicatorOr.IsRunning = true;
+            ActivityIndicator loadingIndicator = new ActivityIndicator();
+            loadingIndicator.Color = Color.Blue;
+            Children.Add(new ContentPage { Title = "Loading", Content = loadingIndicator, BackgroundColor = Color.Black });
+            loadingIndicator.IsRunning = true;
             _totalData = await QuestionDisplayManagement.MusicQuestions(_appname, _isArtist,limit, questionWord, ui1Text, ui2Text, ui3Text );
 
-            indicatorOr.IsRunning = false;
+            loadingIndicator.IsRunning = false;
             Children.RemoveAt(0);
 
             _questionData = _totalData.TotalData;
@@ -161,27 +161,27 @@ namespace Bridenex.MBoss
                 }
 
                                
-                 var ui3 = ui.Children[3] as Grid;
+                 var grdQuestion = ui.Children[3] as Grid;
 
-                var ui33Btn1 = mainGrid.Children[0] as Image;
-                var ui33Btn2 = mainGrid.Children[1] as Image;
-                var btnP = new TapGestureRecognizer();
+                var imgPlay = mainGrid.Children[0] as Image;
+                var imgStop = mainGrid.Children[1] as Image;
+                var tgrPlay = new TapGestureRecognizer();
                  
-                btnP.Tapped += (sender, e) => {
+                tgrPlay.Tapped += (sender, e) => {
                     btnPlay_Clicked(sender, e, question.ID, indicator);
                 };
 
-                ui33Btn1.GestureRecognizers.Add(btnP);
+                imgPlay.GestureRecognizers.Add(tgrPlay);
 
-                var btnS = new TapGestureRecognizer();
-                btnS.Tapped += btnStop_Clicked;
+                var tgrStop = new TapGestureRecognizer();
+                tgrStop.Tapped += btnStop_Clicked;
 
-                ui33Btn2.GestureRecognizers.Add(btnS);
+                imgStop.GestureRecognizers.Add(tgrStop);
 
-                var btnAnswer1 = ui3.Children[0] as Button;
-                var btnAnswer2 = ui3.Children[1] as Button;
-                var btnAnswer3 = ui3.Children[2] as Button;
-                var btnAnswer4 = ui3.Children[3] as Button;
+                var btnAnswer1 = grdQuestion.Children[0] as Button;
+                var btnAnswer2 = grdQuestion.Children[1] as Button;
+                var btnAnswer3 = grdQuestion.Children[2] as Button;
+                var btnAnswer4 = grdQuestion.Children[3] as Button;
 
                 btnAnswer1.Clicked += (sender, e) => {
                     Btn_Clicked(sender, e, question.Lines[0].SongId, question.QuestionId);
@@ -253,7 +253,7 @@ namespace Bridenex.MBoss
         #endregion
 
         #region ReponseDynamic
-        private void Btn_Clicked(object sender, EventArgs e, string sentenceId, short questionId)
+        private void Btn_Clicked(object sender, EventArgs e, string songId, short questionId)
         {
             Button button = sender as Button;
             var answer = _answers.First(x => x.QuestionIndex == questionId);
@@ -268,7 +268,7 @@ namespace Bridenex.MBoss
             }
 
             answer.IsAnswered = true;
-            answer.IsCorrectAnswer = songID.Equals(sentenceId);
+            answer.IsCorrectAnswer = songID.Equals(songId);
 
             if (answer.IsCorrectAnswer)
             {
@@ -321,19 +321,19 @@ namespace Bridenex.MBoss
                 else if (_isPayable && _isPayed)
                 {
 
-                    GotToFinal();
+                    GoToFinal();
 
                 }
                 else if (_isPayable == false)
                 {
                    
-                        GotToFinal();
+                        GoToFinal();
                    
                 }
             }
         }
 
-        async void GotToFinal()
+        async void GoToFinal()
         {
           
             var rnbLogo = "Bridenex.MBoss.Images.MBRnb.png";

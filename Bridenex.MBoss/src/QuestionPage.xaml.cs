@@ -70,28 +70,28 @@ namespace Bridenex.MBoss
         private async void Process()
         {
             var dataManagement = new QuestionDisplayManagement();
-            byte nb = 0;
+            byte gameLevel = 0;
             _isArtist = _currentGame.IsArtist;
             string qType1 = AppResources.QuestionPageTypeOFQ1;
             string qType2 = AppResources.QuestionPageTypeOFQ2;
             string qType3 = AppResources.QuestionPageTypeOFQ3;
 
-            string q1 = AppResources.QuestionPageQuestionWord;
+            string questionWord = AppResources.QuestionPageQuestionWord;
 
-            ActivityIndicator indicatorOr = new ActivityIndicator();
-            indicatorOr.Color = Color.Blue;
+            ActivityIndicator loadingIndicator = new ActivityIndicator();
+            loadingIndicator.Color = Color.Blue;
 
             this.Children.Add(new ContentPage
             {
                 Title = "Loading",
-                Content = indicatorOr,
+                Content = loadingIndicator,
                 BackgroundColor = Color.Black
             });
-            indicatorOr.IsRunning = true;
+            loadingIndicator.IsRunning = true;
 
 
-            _totalData = await QuestionDisplayManagement.TextQuestions(_appname, _isArtist, nb, q1, qType1, qType2, qType3);
-            indicatorOr.IsRunning = false;
+            _totalData = await QuestionDisplayManagement.TextQuestions(_appname, _isArtist, gameLevel, questionWord, qType1, qType2, qType3);
+            loadingIndicator.IsRunning = false;
             // Removing the loading tab puts the question tabs at indices 0..n-1, so a tab's index
             // matches its question's position in _questionData, which Completed relies on.
             this.Children.RemoveAt(0);
@@ -102,13 +102,13 @@ namespace Bridenex.MBoss
 
             Title = AppResources.QuestionPageQuestionWord;
 
-            QuestionPageBase qpb = new QuestionPageBase(this._questionData, _answers, AppResources.RulesWarning, AppResources.QuestionPageAlreadyAnswer, AppResources.QuestionPageGoodAnswer, AppResources.QuestionPageTheAnswerIs, AppResources.QuestionPageBadAnswer, _appname, "Bridenex.MBoss.Images.MBRnb.png", AppResources.FinalPageName, AppResources.FinalPageTop, AppResources.FinalPageGoodBooba, AppResources.FinalPageBadBooba, AppResources.FinalPageYourScore, AppResources.FinalAppBarHome, "bg1.jpg");
+            QuestionPageBase pageBase = new QuestionPageBase(this._questionData, _answers, AppResources.RulesWarning, AppResources.QuestionPageAlreadyAnswer, AppResources.QuestionPageGoodAnswer, AppResources.QuestionPageTheAnswerIs, AppResources.QuestionPageBadAnswer, _appname, "Bridenex.MBoss.Images.MBRnb.png", AppResources.FinalPageName, AppResources.FinalPageTop, AppResources.FinalPageGoodBooba, AppResources.FinalPageBadBooba, AppResources.FinalPageYourScore, AppResources.FinalAppBarHome, "bg1.jpg");
             foreach (var question in _questionData)
             {
-                Grid container = qpb.QuestionUI(question, qType3);
+                Grid container = pageBase.QuestionUI(question, qType3);
 
 
-                Button btn00, btn01, btn10, btn11;
+                Button btnAnswer1, btnAnswer2, btnAnswer3, btnAnswer4;
 
                 if (Device.RuntimePlatform.Equals("iOS"))
                 {
@@ -117,29 +117,29 @@ namespace Bridenex.MBoss
                     // casts return null.
                     var stackLayout = container.Children[2] as StackLayout;
                     //Fetch the individual Button elements here from within stackLayout
-                    btn00 = stackLayout.Children[0] as Button;
-                    btn01 = stackLayout.Children[1] as Button;
-                    btn10 = stackLayout.Children[2] as Button;
-                    btn11 = stackLayout.Children[3] as Button;
+                    btnAnswer1 = stackLayout.Children[0] as Button;
+                    btnAnswer2 = stackLayout.Children[1] as Button;
+                    btnAnswer3 = stackLayout.Children[2] as Button;
+                    btnAnswer4 = stackLayout.Children[3] as Button;
 
                 }
                 else
                 {
                     var gridAnswers = container.Children[2] as Grid;
-                    btn00 = gridAnswers.Children[0] as Button;
-                    btn01 = gridAnswers.Children[1] as Button;
-                    btn10 = gridAnswers.Children[2] as Button;
-                    btn11 = gridAnswers.Children[3] as Button;
+                    btnAnswer1 = gridAnswers.Children[0] as Button;
+                    btnAnswer2 = gridAnswers.Children[1] as Button;
+                    btnAnswer3 = gridAnswers.Children[2] as Button;
+                    btnAnswer4 = gridAnswers.Children[3] as Button;
 
                 }
 
 
                 // The buttons map in order to Lines[0..3], so every question needs at least four
                 // lines. Each handler captures the question of its own loop pass.
-                btn00.Clicked += (sender, e) => { Btn_Clicked(sender, e, question.Lines[0].SentenceId, question.QuestionId); };
-                btn01.Clicked += (sender, e) => { Btn_Clicked(sender, e, question.Lines[1].SentenceId, question.QuestionId); };
-                btn10.Clicked += (sender, e) => { Btn_Clicked(sender, e, question.Lines[2].SentenceId, question.QuestionId); };
-                btn11.Clicked += (sender, e) => { Btn_Clicked(sender, e, question.Lines[3].SentenceId, question.QuestionId); };
+                btnAnswer1.Clicked += (sender, e) => { Btn_Clicked(sender, e, question.Lines[0].SentenceId, question.QuestionId); };
+                btnAnswer2.Clicked += (sender, e) => { Btn_Clicked(sender, e, question.Lines[1].SentenceId, question.QuestionId); };
+                btnAnswer3.Clicked += (sender, e) => { Btn_Clicked(sender, e, question.Lines[2].SentenceId, question.QuestionId); };
+                btnAnswer4.Clicked += (sender, e) => { Btn_Clicked(sender, e, question.Lines[3].SentenceId, question.QuestionId); };
 
                 string title=null;
 

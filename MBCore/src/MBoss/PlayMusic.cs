@@ -17,8 +17,8 @@ namespace Bridenex.MBoss
         /// This is async void, so callers cannot await it. Exceptions thrown outside the try, or
         /// from the catch block, are not returned to them.
         /// </summary>
-        public static async void PlaySound(Page currentPage,ActivityIndicator ind, DeezerRuntime _deezer, string val
-            ,List<V2.Answer> _questionData,string AppResourcesRulesWarning,string AppResourcesInternetMessage, string AppResourcesQuestionPageNotAvailable)
+        public static async void PlaySound(Page currentPage,ActivityIndicator ind, DeezerRuntime deezer, string val
+            ,List<V2.Answer> questionData,string AppResourcesRulesWarning,string AppResourcesInternetMessage, string AppResourcesQuestionPageNotAvailable)
         {
             // When offline, warn and return before the busy indicator or the current audio is
             // touched.
@@ -37,7 +37,7 @@ namespace Bridenex.MBoss
             try
             {
                 // val must be a numeric track id. A FormatException lands in the catch below.
-                track = await _deezer.GetTrack(Convert.ToInt32(val));
+                track = await deezer.GetTrack(Convert.ToInt32(val));
 
                 // Plays only when the track has a preview URL and the file answers. Otherwise the
                 // player is told which song is missing.
@@ -49,7 +49,7 @@ namespace Bridenex.MBoss
                 {
                     // val must match an answer's ID, because First throws
                     // InvalidOperationException otherwise.
-                    var answer = _questionData.First(x => x.ID == val);
+                    var answer = questionData.First(x => x.ID == val);
                     // The alert is not awaited, so the indicator stops while the alert is still on
                     // screen.
                     currentPage.DisplayAlert(AppResourcesRulesWarning, AppResourcesQuestionPageNotAvailable + " " + answer.DisplayArtist + " " + answer.SongName, "Ok");
@@ -66,7 +66,7 @@ namespace Bridenex.MBoss
             {
                 track = new Track();
 
-                var answer = _questionData.First(x => x.ID == val);
+                var answer = questionData.First(x => x.ID == val);
                 currentPage.DisplayAlert(AppResourcesRulesWarning, AppResourcesQuestionPageNotAvailable + " " + answer.DisplayArtist + " " + answer.SongName, "Ok");
 
                 var prop = new Dictionary<string, string>
@@ -84,8 +84,8 @@ namespace Bridenex.MBoss
         /// Same flow for QuestionMBMusic lists, except that artist and song go into the event name
         /// instead of event properties.
         /// </summary>
-        public static async void PlaySound(Page currentPage,ActivityIndicator ind, DeezerRuntime _deezer, string val
-            , List<QuestionMBMusic> _questionData, string AppResourcesRulesWarning, string AppResourcesInternetMessage, string AppResourcesQuestionPageNotAvailable)
+        public static async void PlaySound(Page currentPage,ActivityIndicator ind, DeezerRuntime deezer, string val
+            , List<QuestionMBMusic> questionData, string AppResourcesRulesWarning, string AppResourcesInternetMessage, string AppResourcesQuestionPageNotAvailable)
         {
             if (!CrossConnectivity.Current.IsConnected)
             {
@@ -100,7 +100,7 @@ namespace Bridenex.MBoss
 
             try
             {
-                track = await _deezer.GetTrack(Convert.ToInt32(val));
+                track = await deezer.GetTrack(Convert.ToInt32(val));
 
                 if (track.Preview != null && RemoteFileExists.FileExist(track.Preview.ToString()))
                 {
@@ -108,7 +108,7 @@ namespace Bridenex.MBoss
                 }
                 else
                 {
-                    var answer = _questionData.First(x => x.ID == val);
+                    var answer = questionData.First(x => x.ID == val);
                     currentPage.DisplayAlert(AppResourcesRulesWarning, AppResourcesQuestionPageNotAvailable + " " + answer.DisplayArtist + " " + answer.SongName, "Ok");
 
                     Analytics.TrackEvent("No sound - Artist " + answer.ArtistName + " - Song " + answer.SongName);
@@ -118,7 +118,7 @@ namespace Bridenex.MBoss
             {
                 track = new Track();
 
-                var answer = _questionData.First(x => x.ID == val);
+                var answer = questionData.First(x => x.ID == val);
                 currentPage.DisplayAlert(AppResourcesRulesWarning, AppResourcesQuestionPageNotAvailable + " " + answer.DisplayArtist + " " + answer.SongName, "Ok");
 
                 Crashes.TrackError(ex);

@@ -39,7 +39,7 @@ namespace Bridenex.MBoss.V3
                 output.TotalData = await client.InvokeApiAsync<List<QuestionMBText>>("Punchline", System.Net.Http.HttpMethod.Get, paramsDatas);
 
             }
-            catch (MobileServiceInvalidOperationException psie)
+            catch (MobileServiceInvalidOperationException ex)
             {
                 var properties = new Dictionary<string, string>
     {
@@ -47,7 +47,7 @@ namespace Bridenex.MBoss.V3
     };
                 // The backend failure is only reported to App Center. The caller gets no error,
                 // just an empty result.
-                Crashes.TrackError(psie,properties);
+                Crashes.TrackError(ex,properties);
             }
 
             if(isArtist)
@@ -139,13 +139,13 @@ namespace Bridenex.MBoss.V3
                 output.TotalData = await client.InvokeApiAsync<List<QuestionMBMusic>>("MusicBoss", System.Net.Http.HttpMethod.Get, paramsDatas);
 
             }
-            catch (MobileServiceInvalidOperationException psie)
+            catch (MobileServiceInvalidOperationException ex)
             {
                 var properties = new Dictionary<string, string>
     {
         { "QdisplayMnanagement", "Azure"}
     };
-                Crashes.TrackError(psie, properties);
+                Crashes.TrackError(ex, properties);
             }
 
             if(isArtist)
