@@ -13,7 +13,7 @@ namespace Bridenex.MBoss
     {
         private MBDataSourceItemExtended _result;
 
-        private const string _backgroundImageAndroid = "bg2.jpg";
+        private const string _backgroundImageAndroid = AppConstant.ImageStartPageBackground;
 
         public MBMenu()
         {
@@ -141,7 +141,7 @@ namespace Bridenex.MBoss
         async void OnRulesClicked(object sender, EventArgs args)
         {
             Analytics.TrackEvent("Go to rules page");
-            await Navigation.PushAsync(new RulesPage("Bridenex.MBoss.Images.MBRnb.png",
+            await Navigation.PushAsync(new RulesPage(AppConstant.LogoImage,
                 AppResources.RulesWarning, AppResources.ZoutNextRelease, AppResources.RulesRules,
                 AppResources.RulesWarningText, AppResources.ParametresRules));
         }
@@ -149,7 +149,7 @@ namespace Bridenex.MBoss
         async void OnAboutClicked(object sender, EventArgs args)
         {
             Analytics.TrackEvent("Go to about page");
-            await Navigation.PushAsync(new SettingPage("Bridenex.MBoss.Images.MBRnb.png", AppResources.ParametreMessageXamarin, AppResources.AboutTitle));
+            await Navigation.PushAsync(new SettingPage(AppConstant.LogoImage, AppResources.ParametreMessageXamarin, AppResources.AboutTitle));
             
         }
 
@@ -170,7 +170,7 @@ namespace Bridenex.MBoss
         async void OnScoreClicked(object sender, EventArgs args)
         {
             Analytics.TrackEvent("Go to score page");
-            await Navigation.PushAsync(new ScorePage("Bridenex.MBoss.Images.MBRnb.png","MBossRnB", AppResources.ScoreQuestionName, AppResources.ScorePlayerName, AppResources.ScoreTotal));
+            await Navigation.PushAsync(new ScorePage(AppConstant.LogoImage,AppConstant.Online_appId, AppResources.ScoreQuestionName, AppResources.ScorePlayerName, AppResources.ScoreTotal));
 
         }
 

@@ -44,29 +44,29 @@ namespace Bridenex.MBoss
                 case "RnB":
                 default:
                     _musicSel = AppConstant.MusicSelection.RnB;
-                    _appname ="mbossrnb";
-                    _backgroundImage = "bg3.jpg";
+                    _appname = AppConstant.appNameRnB;
+                    _backgroundImage = AppConstant.ImageMusicPageBackground;
                     break;
                 case "2000's":
                     _musicSel = AppConstant.MusicSelection.RnB2000;
-                    _appname = "mbossrnb2000";
-                    _backgroundImage = "bg3.jpg";
+                    _appname = AppConstant.appNameRnB2000;
+                    _backgroundImage = AppConstant.ImageMusicPageBackground;
                     break;
                 case "90's":
                     _musicSel = AppConstant.MusicSelection.RnB90;
-                    _appname = "mbossrnb90";
-                    _backgroundImage = "bg3.jpg";
+                    _appname = AppConstant.appNameRnB90;
+                    _backgroundImage = AppConstant.ImageMusicPageBackground;
                     break;
                 case "Rihanna":
                     _musicSel = AppConstant.MusicSelection.RihannaMusic;
-                    _appname = "plrihanna";
-                    _backgroundImage = "bg3.jpg";
+                    _appname = AppConstant.appNameRihanna;
+                    _backgroundImage = AppConstant.ImageMusicPageBackground;
                     break;
             }
 
             Analytics.TrackEvent("Selected game: " + _appname, null);
 
-            _deezer = new DeezerRuntime("MusicBoss", "YOUR_DEEZER_APP_SECRET");
+            _deezer = new DeezerRuntime(AppConstantInfo.ApplicationDeezerId, "YOUR_DEEZER_APP_SECRET");
 
             _isArtist = currentGame.IsArtist;
             _isPayable = currentGame.IsBuyMusic;
@@ -335,8 +335,6 @@ namespace Bridenex.MBoss
 
         async void GoToFinal()
         {
-          
-            var rnbLogo = "Bridenex.MBoss.Images.MBRnb.png";
             await Navigation.PushAsync(new FinalPageMusic(_answers,
                                                                 AppResources.FinalPageName,
                                                                 AppResources.FinalPageTop,
@@ -344,10 +342,10 @@ namespace Bridenex.MBoss
                                                                 AppResources.FinalPageBadBooba,
                                                                 AppResources.FinalPageYourScore,
                                                                 AppResources.FinalAppBarHome,
-                                                                "bg1.jpg",
-                                                                rnbLogo,
+                                                                AppConstant.ImageFinalPageBackground,
+                                                                AppConstant.LogoImage,
                                                                 AppResources.RulesWarning,
-                                                                AppResources.QuestionPageNotAvailable,"MBossRnB"));
+                                                                AppResources.QuestionPageNotAvailable, AppConstant.Online_appId));
         }
 
         private string GetAppBuyingKey()

@@ -41,18 +41,18 @@ namespace Bridenex.MBoss
             {
                 case "Beyonce":
                     _musicSel = AppConstant.MusicSelection.BeyonceMusic;
-                    _appname = "plbeyonce";
-                    _backgroundImage = "bg3.jpg";
+                    _appname = AppConstant.appNameBeyonce;
+                    _backgroundImage = AppConstant.ImageTextPageBackground;
                     break;
                 case "Rihanna":
                     _musicSel = AppConstant.MusicSelection.RihannaText;
-                    _appname = "rihannakey";
-                    _backgroundImage = "bg3.jpg";
+                    _appname = AppConstant.RihannaKey;
+                    _backgroundImage = AppConstant.ImageTextPageBackground;
                     break;
                 default:
                     _musicSel = AppConstant.MusicSelection.BeyonceMusic;
-                    _appname = "plbeyonce";
-                    _backgroundImage = "bg3.jpg";
+                    _appname = AppConstant.appNameBeyonce;
+                    _backgroundImage = AppConstant.ImageTextPageBackground;
                     break;
             }
 
@@ -102,7 +102,7 @@ namespace Bridenex.MBoss
 
             Title = AppResources.QuestionPageQuestionWord;
 
-            QuestionPageBase pageBase = new QuestionPageBase(this._questionData, _answers, AppResources.RulesWarning, AppResources.QuestionPageAlreadyAnswer, AppResources.QuestionPageGoodAnswer, AppResources.QuestionPageTheAnswerIs, AppResources.QuestionPageBadAnswer, _appname, "Bridenex.MBoss.Images.MBRnb.png", AppResources.FinalPageName, AppResources.FinalPageTop, AppResources.FinalPageGoodBooba, AppResources.FinalPageBadBooba, AppResources.FinalPageYourScore, AppResources.FinalAppBarHome, "bg1.jpg");
+            QuestionPageBase pageBase = new QuestionPageBase(this._questionData, _answers, AppResources.RulesWarning, AppResources.QuestionPageAlreadyAnswer, AppResources.QuestionPageGoodAnswer, AppResources.QuestionPageTheAnswerIs, AppResources.QuestionPageBadAnswer, _appname, AppConstant.LogoImage, AppResources.FinalPageName, AppResources.FinalPageTop, AppResources.FinalPageGoodBooba, AppResources.FinalPageBadBooba, AppResources.FinalPageYourScore, AppResources.FinalAppBarHome, AppConstant.ImageFinalPageBackground);
             foreach (var question in _questionData)
             {
                 Grid container = pageBase.QuestionUI(question, qType3);
@@ -259,7 +259,7 @@ namespace Bridenex.MBoss
             var numberQuestions = questions.Count();
             if (numberAnswers == numberQuestions)
             {
-                await Navigation.PushAsync(new FinalPageText(_answers, _appname, "Bridenex.MBoss.Images.MBRnb.png", AppResources.FinalPageName, AppResources.FinalPageTop, AppResources.FinalPageGoodBooba, AppResources.FinalPageBadBooba, AppResources.FinalPageYourScore, AppResources.FinalAppBarHome, "bg1.jpg"));
+                await Navigation.PushAsync(new FinalPageText(_answers, _appname, AppConstant.LogoImage, AppResources.FinalPageName, AppResources.FinalPageTop, AppResources.FinalPageGoodBooba, AppResources.FinalPageBadBooba, AppResources.FinalPageYourScore, AppResources.FinalAppBarHome, AppConstant.ImageFinalPageBackground));
             }
 
         }

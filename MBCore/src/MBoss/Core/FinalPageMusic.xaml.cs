@@ -177,11 +177,11 @@ namespace Bridenex.MBoss.Core
                     string platform = "Unknown";
                     if (Device.RuntimePlatform.Equals("Android"))
                     {
-                        platform = "Android";
+                        platform = AppConstantBase.Online_Os_Android;
                     }
                     else if (Device.RuntimePlatform.Equals("iOS"))
                     {
-                        platform = "IOS";
+                        platform = AppConstantBase.Online_Os_IOS;
                     }
 
                     ScoreOnlineManager sc = new ScoreOnlineManager();
@@ -266,7 +266,7 @@ namespace Bridenex.MBoss.Core
             // The Deezer runtime is created only on the first play request and then reused for
             // later requests.
             if (_deezer == null)
-                _deezer = new DeezerRuntime("MusicBoss", "YOUR_DEEZER_API_KEY");
+                _deezer = new DeezerRuntime(AppConstantInfo.ApplicationDeezerId, "YOUR_DEEZER_API_KEY");
 
             PlayMusic.PlaySound(this, SongLoad, _deezer, preview,_currentAnswers,_rulesWarning,"No internet connection",_questionPageNotAvailable);
 

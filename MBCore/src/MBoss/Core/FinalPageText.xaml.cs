@@ -135,8 +135,8 @@ namespace Bridenex.MBoss.Core
                     // Labels sent online are "Android", "IOS" or "Unknown"; note the spelling
                     // differs from the RuntimePlatform value.
                     var currentPlatform = "Unknown";
-                    if (Device.RuntimePlatform.Equals("Android")) { currentPlatform = "Android"; }
-                    else if (Device.RuntimePlatform.Equals("iOS")) { currentPlatform = "IOS"; }
+                    if (Device.RuntimePlatform.Equals("Android")) { currentPlatform = AppConstantBase.Online_Os_Android; }
+                    else if (Device.RuntimePlatform.Equals("iOS")) { currentPlatform = AppConstantBase.Online_Os_IOS; }
 
                     ScoreOnlineManager scoreOnlineManager = new ScoreOnlineManager();
                     // The cumulative score is sent together with the cumulative total.

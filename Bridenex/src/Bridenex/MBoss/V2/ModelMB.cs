@@ -39,8 +39,7 @@ namespace Bridenex.MBoss.V2
         public const string ApplicationDeezerId = "MusicBoss";
         public const string ApplicationDeezerSecret = "YOUR_DEEZER_SECRET";
         /// <summary>
-        /// QuestionDisplayManagement repeats this address and the API names as literals, so
-        /// changing them here does not affect its calls.
+        /// QuestionDisplayManagement calls this address and the API names below.
         /// </summary>
         public const string AzureAddress = "https://quizbackend.example";
         public  const string ApiTextName = "Punchline";

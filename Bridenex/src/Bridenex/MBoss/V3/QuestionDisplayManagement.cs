@@ -30,13 +30,13 @@ namespace Bridenex.MBoss.V3
 
             // Each call creates its own client and disposes it when the method ends, also when an
             // exception escapes.
-            using MobileServiceClient client = new MobileServiceClient("https://quizbackend.example");
+            using MobileServiceClient client = new MobileServiceClient(AppConstantInfo.AzureAddress);
             try
             {
                 // On a MobileServiceInvalidOperationException, TotalData keeps the empty list set
                 // above, so the loops below run zero times and an empty output is returned. Other
                 // exception types are not caught here and reach the caller.
-                output.TotalData = await client.InvokeApiAsync<List<QuestionMBText>>("Punchline", System.Net.Http.HttpMethod.Get, paramsDatas);
+                output.TotalData = await client.InvokeApiAsync<List<QuestionMBText>>(AppConstantInfo.ApiTextName, System.Net.Http.HttpMethod.Get, paramsDatas);
 
             }
             catch (MobileServiceInvalidOperationException ex)
@@ -114,7 +114,7 @@ namespace Bridenex.MBoss.V3
         }
 
         /// <summary>
-        /// Same flow as TextQuestions, but for music questions from the "MusicBoss" API. Here the
+        /// Same flow as TextQuestions, but for music questions from the music API. Here the
         /// labels get no trailing " ?", and the artist choices come from DisplayName instead of
         /// ArtistName.
         /// </summary>
@@ -131,12 +131,12 @@ namespace Bridenex.MBoss.V3
                 {"isArtist", isArtist.ToString()}
             };
 
-            using MobileServiceClient client = new MobileServiceClient("https://quizbackend.example");
+            using MobileServiceClient client = new MobileServiceClient(AppConstantInfo.AzureAddress);
             try
             {
                 // An invalid-operation failure leaves TotalData empty, so both Answers and
                 // TotalData come back empty.
-                output.TotalData = await client.InvokeApiAsync<List<QuestionMBMusic>>("MusicBoss", System.Net.Http.HttpMethod.Get, paramsDatas);
+                output.TotalData = await client.InvokeApiAsync<List<QuestionMBMusic>>(AppConstantInfo.ApiMusicName, System.Net.Http.HttpMethod.Get, paramsDatas);
 
             }
             catch (MobileServiceInvalidOperationException ex)
