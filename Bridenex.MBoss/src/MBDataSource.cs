@@ -61,7 +61,7 @@ namespace Bridenex.MBoss
             // Every Game element needs all nine children; a missing one makes Element return null
             // and Value throw. Flags are true only for the exact text "1", so "true" or " 1" read
             // as false.
-            var test = XDocument.Parse(filedata).Descendants("Game").Select(one => new MBDataSourceItem
+            Data = XDocument.Parse(filedata).Descendants("Game").Select(one => new MBDataSourceItem
             {
                 Title = one.Element("Title").Value,
                 FileName = one.Element("FileName").Value,
@@ -72,10 +72,7 @@ namespace Bridenex.MBoss
                 IsBuyMusic = one.Element("IsBuyMusic").Value == "1",
                 IsMusic = one.Element("IsMusic").Value == "1",
                 IsText = one.Element("IsText").Value == "1",
-            });
-            // ToList runs the query once here, so parse errors surface in this constructor rather
-            // than on later enumeration.
-            Data = test.ToList();
+            }).ToList();
         }
     }
 }

@@ -17,12 +17,10 @@ namespace Bridenex.MBoss
             var fullpath = $"Bridenex.MBoss.File.{ fileName }";
             // Returns null for an unknown name, and StreamReader then throws.
             var stream = assembly.GetManifestResourceStream(fullpath);
-            string data = string.Empty;
             using (StreamReader reader = new StreamReader(stream))
             {
-                data = reader.ReadToEnd();
+                return reader.ReadToEnd();
             }
-            return data;
         }
     }
 }

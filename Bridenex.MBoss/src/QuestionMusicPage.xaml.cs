@@ -107,9 +107,7 @@ namespace Bridenex.MBoss
             {
                 NavigationPage.SetHasNavigationBar(this, false);
             }
-          
-            var manager = new QuestionDisplayManagement();
-          
+
             var ui1Text = AppResources.QuestionPageTypeOFQ1;
             var ui2Text = AppResources.QuestionPageTypeOFQ2;
             var ui3Text = AppResources.QuestionPageTypeOFQ3;
@@ -143,28 +141,23 @@ namespace Bridenex.MBoss
 
                 var indicator = ui.Children[0] as ActivityIndicator;
 
-                Grid mainGrid;
+                Grid grdTryAudio;
 
                 if (Device.RuntimePlatform.Equals("iOS"))
                 {
                     var topUI = ui.Children[1] as StackLayout;
-                    var topGrid = topUI.Children[0] as Grid;
-
-
-                    mainGrid = topGrid;
-
+                    grdTryAudio = topUI.Children[0] as Grid;
                 }
                 else
                 {
-                    var topUI = ui.Children[1] as Grid;
-                    mainGrid = topUI;
+                    grdTryAudio = ui.Children[1] as Grid;
                 }
 
                                
                  var grdQuestion = ui.Children[3] as Grid;
 
-                var imgPlay = mainGrid.Children[0] as Image;
-                var imgStop = mainGrid.Children[1] as Image;
+                var imgPlay = grdTryAudio.Children[0] as Image;
+                var imgStop = grdTryAudio.Children[1] as Image;
                 var tgrPlay = new TapGestureRecognizer();
                  
                 tgrPlay.Tapped += (sender, e) => {
@@ -198,18 +191,14 @@ namespace Bridenex.MBoss
 
                
                 
-                string title = null;
-                 
                 if (Device.RuntimePlatform.Equals("Android"))
                 {
-                   title = (question.QuestionId + 1).ToString();
-                    Children.Add(new ContentPage { Title = title, Content = ui, BackgroundImage = _backgroundImage});
+                    Children.Add(new ContentPage { Title = (question.QuestionId + 1).ToString(), Content = ui, BackgroundImage = _backgroundImage});
                 }
                     
                 else if (Device.RuntimePlatform.Equals("iOS"))
                 {
-                    title = question.Name;
-                    Children.Add(new ContentPage { Title = title, Content = ui, BackgroundColor = Color.White });
+                    Children.Add(new ContentPage { Title = question.Name, Content = ui, BackgroundColor = Color.White });
 
                 }
 
@@ -294,18 +283,16 @@ namespace Bridenex.MBoss
         #region Completed and after
         async void Completed()
         {
-            var questions = _questionData;
-
             var actual = Children.IndexOf(CurrentPage);
 
-            if(actual + 1 < questions.Count)
+            if(actual + 1 < _questionData.Count)
             {
                 DependencyService.Get<IAudio>().Stop();
                 CurrentPage = Children[actual + 1];
             }
 
             var answeredQuestion = _answers.Count(x => x.IsAnswered);
-            var totalQuestion = questions.Count();
+            var totalQuestion = _questionData.Count();
 
             if (answeredQuestion == totalQuestion)
             {

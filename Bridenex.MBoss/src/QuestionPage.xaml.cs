@@ -69,7 +69,6 @@ namespace Bridenex.MBoss
         /// </summary>
         private async void Process()
         {
-            var dataManagement = new QuestionDisplayManagement();
             byte gameLevel = 0;
             _isArtist = _currentGame.IsArtist;
             string qType1 = AppResources.QuestionPageTypeOFQ1;
@@ -141,26 +140,22 @@ namespace Bridenex.MBoss
                 btnAnswer3.Clicked += (sender, e) => { Btn_Clicked(sender, e, question.Lines[2].SentenceId, question.QuestionId); };
                 btnAnswer4.Clicked += (sender, e) => { Btn_Clicked(sender, e, question.Lines[3].SentenceId, question.QuestionId); };
 
-                string title=null;
-
                 // Only Android and iOS get a tab for each question.
                 if (Device.RuntimePlatform.Equals("Android"))
                 {
                     // Shown one-based, so QuestionId 0 gives the tab title "1".
-                    title = (question.QuestionId + 1).ToString();
                     this.Children.Add(new ContentPage
                     {
-                        Title = title,
+                        Title = (question.QuestionId + 1).ToString(),
                         Content = container,
                         BackgroundImage = _backgroundImage
                     });
                 }
                 else if (Device.RuntimePlatform.Equals("iOS"))
                 {
-                    title = question.Name;
                     this.Children.Add(new ContentPage
                     {
-                        Title = title,
+                        Title = question.Name,
                         Content = container,
                         BackgroundColor = Color.White
                     });
@@ -242,12 +237,11 @@ namespace Bridenex.MBoss
 
         async void Completed()
         {
-            var questions = this._questionData;
             var currentIndex = Children.IndexOf(CurrentPage);
 
 
             // On the last tab the page stays where it is, but the final page can still open below.
-            if (currentIndex + 1 < questions.Count)
+            if (currentIndex + 1 < _questionData.Count)
             {
                 CurrentPage = Children[currentIndex + 1];
             }
@@ -256,7 +250,7 @@ namespace Bridenex.MBoss
             // Questions can be answered in any tab order, so the answered count decides the end,
             // not the tab position.
             var numberAnswers = _answers.Count(x => x.IsAnswered);
-            var numberQuestions = questions.Count();
+            var numberQuestions = _questionData.Count();
             if (numberAnswers == numberQuestions)
             {
                 await Navigation.PushAsync(new FinalPageText(_answers, _appname, AppConstant.LogoImage, AppResources.FinalPageName, AppResources.FinalPageTop, AppResources.FinalPageGoodBooba, AppResources.FinalPageBadBooba, AppResources.FinalPageYourScore, AppResources.FinalAppBarHome, AppConstant.ImageFinalPageBackground));

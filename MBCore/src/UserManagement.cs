@@ -34,7 +34,7 @@ namespace Bridenex
             if (!prop.ContainsKey("UserName"))
                 return "Player";
 
-            return prop["UserName"].ToString(); ;
+            return prop["UserName"].ToString();
         }
 
         public void GetUserText(string userName)

@@ -14,7 +14,7 @@ namespace Bridenex.MBoss
         public ImageSource StopIcon { get; private set; }
         public ImageSource BuyIcon { get; private set; }
 
-        public AnswerExtended():base()
+        public AnswerExtended()
         {
             PlayIcon = ImageSource.FromResource("Bridenex.MBoss.Images.White-play.png");
             StopIcon = ImageSource.FromResource("Bridenex.MBoss.Images.White-stop.png");

@@ -64,8 +64,6 @@ namespace Bridenex.MBoss
             }
             catch (Exception ex)
             {
-                track = new Track();
-
                 var answer = questionData.First(x => x.ID == val);
                 currentPage.DisplayAlert(AppResourcesRulesWarning, AppResourcesQuestionPageNotAvailable + " " + answer.DisplayArtist + " " + answer.SongName, "Ok");
 
@@ -116,8 +114,6 @@ namespace Bridenex.MBoss
             }
             catch (Exception ex)
             {
-                track = new Track();
-
                 var answer = questionData.First(x => x.ID == val);
                 currentPage.DisplayAlert(AppResourcesRulesWarning, AppResourcesQuestionPageNotAvailable + " " + answer.DisplayArtist + " " + answer.SongName, "Ok");
 

@@ -41,8 +41,7 @@ namespace Bridenex.MBoss
             try
             {
                 // Returns at most 75 rows for this app id, with no ordering applied here.
-                var score = new List<Score>(await _scoreTable.Where(x => x.AppId == appId).Take(75).ToEnumerableAsync());
-                return score;
+                return new List<Score>(await _scoreTable.Where(x => x.AppId == appId).Take(75).ToEnumerableAsync());
             }
             catch (MobileServiceInvalidOperationException ex)
             {

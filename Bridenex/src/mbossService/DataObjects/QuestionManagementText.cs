@@ -234,7 +234,7 @@ namespace mbossService.DataObjects
                 // y'a rien" becomes "\"Ici y'a rien\"".
                 var sentence = item.SentenceText.Replace("\n", "").Trim();
                 // Wraps the sentence in double quotes so it displays as a quotation.
-                question.Sentence = $"{"\""}{sentence}{"\""}";
+                question.Sentence = $"\"{sentence}\"";
                 question.ID = item.SentenceId;
                 // The correct answer is always the song name, whichever mode isArtist selects.
                 question.Answer = item.SongName;
@@ -242,11 +242,9 @@ namespace mbossService.DataObjects
                 // Capacity 4: the correct line plus the three distractors from OtherQuestions.
                 var otherTitles = new List<Textline>(4);
                 otherTitles.Add(item);
-                var lstTemp = new List<Textline>();
-                // Returns exactly three lines, or throws if too few distinct candidates remain
-                // after filtering.
-                lstTemp = OtherQuestions(item, isArtist || songOnly);
-                otherTitles.AddRange(lstTemp);
+                // OtherQuestions returns exactly three lines, or throws if too few distinct
+                // candidates remain after filtering.
+                otherTitles.AddRange(OtherQuestions(item, isArtist || songOnly));
                 var lstQuestions = new List<Textline>();
                 // Random draw without replacement, so the correct line ends up at a random
                 // position among the four choices. Each pass removes one element, so the loop

@@ -8,7 +8,6 @@ using Microsoft.WindowsAzure.MobileServices;
 using System.Threading.Tasks;
 using Bridenex.MBoss.V2;
 using Deezer.Api;
-using System.Reflection;
 using Bridenex.MBoss.Core;
 
 namespace Bridenex.MBoss.Core
@@ -60,7 +59,7 @@ namespace Bridenex.MBoss.Core
 
             Title = finalPageName;
             
-            PicPunchline.Source = ImageSource.FromResource(_appLogo, (Assembly)null);
+            PicPunchline.Source = ImageSource.FromResource(_appLogo);
 
             // This counts correct answers whether or not they were answered. The answer list is
             // kept for the playback calls further down.
@@ -76,7 +75,7 @@ namespace Bridenex.MBoss.Core
             // The float cast avoids integer division, which would make every ratio except a
             // perfect score equal 0. For example, 6 right out of 7 gives 0.857, above 0.85, so it
             // earns the top message, while 5 out of 7 gives 0.714, the middle message.
-            float ratio = (float)score / (float)total;
+            float ratio = (float)score / total;
 
 
             if (ratio > 0.85f)
@@ -89,7 +88,7 @@ namespace Bridenex.MBoss.Core
             UserManagement um = new UserManagement();
             
             ScoreLabel.FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label));
-            ScoreAdvice.FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label)); ;
+            ScoreAdvice.FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label));
             ScoreLabel.Text = um.UserName + finalPageYourScore + $" {score}/{total}";
             ScoreAdvice.Text = score_advice;
             

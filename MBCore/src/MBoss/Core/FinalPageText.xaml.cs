@@ -52,7 +52,7 @@ namespace Bridenex.MBoss.Core
             string advice = string.Empty;
             // With no answers total is 0, so 0f/0f gives NaN; every comparison with NaN is false,
             // so an empty quiz falls through to the bad advice.
-            var ratio = (float)score / (float)total;
+            var ratio = (float)score / total;
             // Thresholds are strict: 6 of 7 (0.857) gets the top advice, 0.85 exactly does not; 7
             // of 10 (0.70) gets the good advice, 0.69 or lower gets the bad one.
             if (ratio > 0.85f)
